@@ -1,0 +1,39 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MapTests : GameTest
+{
+    static MapGeneration Map => Object.FindObjectOfType<MapGeneration>();
+
+    static string[] Sections => Map.currentSections.Select(s => s.name).ToArray();
+
+    [Fact]
+    public void SectionsFollowTheClimbWithoutRepeatsAndAtMostThreeStay()
+    {
+        Start("GameScene");
+        Run("wait 0.016");
+        Assert.Equal(new[] { 5f, 25f }, Map.currentSections.Select(s => s.transform.position.y));
+        Assert.Equal("Section_Start(Clone)", Sections[0]);
+
+        PutPlayerAt(0, 20);
+        Run("wait 0.016");
+        Assert.Equal(3, Sections.Length);
+        Assert.NotEqual(Sections[1], Sections[2]);
+
+        PutPlayerAt(0, 40);
+        Run("wait 0.016");
+        Assert.Equal(new[] { 25f, 45f, 65f }, Map.currentSections.Select(s => s.transform.position.y));
+        Assert.NotEqual(Sections[1], Sections[2]);
+        Assert.Null(GameObject.Find("Section_Start(Clone)"));
+    }
+
+    [Fact]
+    public void SecondAreaSectionsComeAboveEightHundred()
+    {
+        Start("GameScene");
+        PutPlayerAt(0, 810);
+        Run("wait 1");
+        Assert.All(Sections, name => Assert.Equal("Section_S1(Clone)", name));
+    }
+}
