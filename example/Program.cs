@@ -81,7 +81,10 @@ public static class Program
         var camera = Object.FindObjectOfType<Camera>();
         var map = Object.FindObjectOfType<MapGeneration>();
         var height = Object.FindObjectOfType<Menu_Score>()?.GetComponentInChildren<TextMeshProUGUI>();
-        var sections = map == null ? "" : string.Join(", ", map.currentSections.Where(s => s != null).Select(s => s.name + " y " + s.transform.position.y));
+        // The live sections, or in TestingSections the tool's stacked copies.
+        var stack = map != null ? map.currentSections.Where(s => s != null).Select(s => s.transform)
+            : Object.FindObjectOfType<TestingSections>()?.transform.Cast<Transform>() ?? Enumerable.Empty<Transform>();
+        var sections = string.Join(", ", stack.Select(s => s.name + " y " + s.position.y));
         // A transition panel counts only while it is on screen.
         var panels = Object.FindObjectsOfType<Transform>()
             .Where(t => t.name.StartsWith("Panel_") && (!t.name.StartsWith("Panel_Transition") || Math.Abs(t.localPosition.x) < Screen.width))

@@ -34,4 +34,13 @@ public abstract class GameTest
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
     protected static void PutPlayerAt(float x, float y) => Player.transform.position = new Vector3(x, y);
+
+    /// <summary>Lifts the player to y 20, so both first-area sections are live above the start.</summary>
+    protected static void Climb()
+    {
+        PutPlayerAt(0, 20);
+        Run("wait 0.033");
+    }
+
+    protected static Transform Piece(string section, string name) => GameObject.Find(section + "(Clone)").transform.Find(name);
 }

@@ -36,4 +36,17 @@ public class MapTests : GameTest
         Run("wait 1");
         Assert.All(Sections, name => Assert.Equal("Section_S1(Clone)", name));
     }
+
+    [Fact]
+    public void TestingSectionsStacksTheSectionsWithTheirData()
+    {
+        Start("TestingSections");
+        Run("wait 0.016");
+        var sections = Object.FindObjectOfType<TestingSections>().transform.Cast<Transform>().ToList();
+        Assert.Equal(new[] { 0f, 30f, 60f, 90f, 120f }, sections.Select(s => s.position.y));
+        var data = sections[3].GetComponent<SectionData>();
+        Assert.Equal(SectionArea.SecondArea, data.area);
+        Assert.Equal(SectionType.medium, data.difficulty);
+        Assert.NotEmpty(data.notes);
+    }
 }

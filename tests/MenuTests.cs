@@ -1,3 +1,4 @@
+using MoreMountains.CorgiEngine;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
@@ -58,5 +59,37 @@ public class MenuTests : GameTest
         Assert.False(Find<Button>("Button_Play").interactable);
         Run("send Menu_Start EnableButtons");
         Assert.True(Find<Button>("Button_Play").interactable);
+    }
+
+    [Fact]
+    public void SettingsAndCustomizePanelsOpenAndClose()
+    {
+        Start("MainMenu");
+        Run("send Menu_Settings OpenSettingsMenu");
+        Assert.True(Shown("Panel_SettingsMenu"));
+        Run("send Menu_Settings CloseSettingsMenu", "send Menu_Customize OpenCustomizeMenu");
+        Assert.False(Shown("Panel_SettingsMenu"));
+        Assert.True(Shown("Panel_CustomizeMenu"));
+        Run("send Menu_Customize CloseCustomizeMenu");
+        Assert.False(Shown("Panel_CustomizeMenu"));
+    }
+
+    [Fact]
+    public void DeathScreenShowsOnGameOverAndIsHiddenAndUsableAfterALoad()
+    {
+        Start("GameScene");
+        Assert.False(Shown("Panel_Death"));
+        CorgiEngineEvent.Trigger(CorgiEngineEventTypes.GameOver);
+        Assert.True(Shown("Panel_Death"));
+
+        Run("send Menu_Death DisableButtons");
+        Assert.False(Find<Button>("Button_Retry").interactable);
+        Run("send Menu_Death EnableButtons");
+        Assert.True(Find<Button>("Button_Retry").interactable);
+
+        Run("send Menu_Death DisableButtons", "send SceneManagerOD ReloadCurrentScene", "wait 1.1");
+        Assert.False(Shown("Panel_Death"));
+        CorgiEngineEvent.Trigger(CorgiEngineEventTypes.GameOver);
+        Assert.True(Find<Button>("Button_Retry").interactable);
     }
 }
