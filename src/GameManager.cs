@@ -24,7 +24,6 @@ public class GameManager : MMSingleton<GameManager>,
 
 	IEnumerator timerRespawn(float timerToRespawn) {
 		yield return new WaitForSeconds(timerToRespawn);
-		// Only PlayerDeath is handled here. RespawnStart is left to other listeners.
 		CorgiEngineEvent.Trigger(CorgiEngineEventTypes.RespawnStart);
 	}
 
@@ -38,6 +37,9 @@ public class GameManager : MMSingleton<GameManager>,
 	}
 
 	public void Death() {
+		MMSingleton<PlayerMovement>.Instance.playerSprite.SetActive(false);
+		MMSingleton<PlayerMovement>.Instance.light2D.intensity = 0;
+		CorgiEngineEvent.Trigger(CorgiEngineEventTypes.GameOver);
 	}
 
 	void OnEnable()
@@ -57,6 +59,9 @@ public class GameManager : MMSingleton<GameManager>,
 		{
 			case (CorgiEngineEventTypes.PlayerDeath):
 				Death();
+				break;
+			case (CorgiEngineEventTypes.RespawnStart):
+				Respawn();
 				break;
 		}
 	}

@@ -65,15 +65,13 @@ public class MapGeneration : MMSingleton<MapGeneration>
         // over several frames.
         if ( player.transform.position.y > posNeeded)
         {
-            // Any y of 1600 or more already passes this test, so the else branch below is never
-            // reached and CurrentSection never becomes 3.
-            if (player.transform.position.y >= 800) // Situate depending on which area
-            {
-                CurrentSection = 2;
-            }
-            else if (player.transform.position.y >= 1600)
+            if (player.transform.position.y >= 1600) // Situate depending on which area
             {
                 CurrentSection = 3;
+            }
+            else if (player.transform.position.y >= 800)
+            {
+                CurrentSection = 2;
             }
 
             // Thresholds step by difference.y, the same spacing used between sections, e.g. with

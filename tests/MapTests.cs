@@ -29,12 +29,16 @@ public class MapTests : GameTest
     }
 
     [Fact]
-    public void SecondAreaSectionsComeAboveEightHundred()
+    public void SecondAreaSectionsComeAboveEightHundredAndThirdAboveSixteenHundred()
     {
         Start("GameScene");
         PutPlayerAt(0, 810);
         Run("wait 1");
         Assert.All(Sections, name => Assert.Equal("Section_S1(Clone)", name));
+
+        PutPlayerAt(0, 1610);
+        Run("wait 1.5");
+        Assert.All(Sections, name => Assert.Equal("Section_T1(Clone)", name));
     }
 
     [Fact]
