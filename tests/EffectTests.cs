@@ -48,12 +48,12 @@ public class EffectTests : GameTest
         var world = Piece("Section_Start", "Effect");
         var local = Piece("Section_F1", "Effect");
         Run("wait 0.2");
-        Assert.Equal(5, world.childCount);
+        Assert.Equal(5, world.Cast<Transform>().Count());
         AssertCopiesOnParticles(world, true);
         AssertCopiesOnParticles(local, false);
 
         Run("wait 0.65");
-        Assert.Equal(5, world.childCount);
+        Assert.Equal(5, world.Cast<Transform>().Count());
         AssertCopiesOnParticles(world, true);
         Run("wait 0.2");
         Assert.True(world == null);

@@ -189,8 +189,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
-
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
 
         public Transform GetChild(int index) => children[index];
