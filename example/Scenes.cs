@@ -61,7 +61,7 @@ static class Scenes
         return go;
     }
 
-    // What both scenes hold: camera, scene changer, player and the menus' canvas.
+    // What both scenes hold: camera, scene changer, player, the menus' canvas and the volume.
     static void Common(bool game)
     {
         Make("Main Camera", null, 0, 1, typeof(Camera), typeof(CameraAspect), typeof(CameraMovement)).transform.localPosition = new Vector3(0, 1, -10);
