@@ -64,7 +64,7 @@ static class Scenes
     // What both scenes hold: camera, scene changer, player, the menus' canvas and the volume.
     static void Common(bool game)
     {
-        Make("Main Camera", null, 0, 1, typeof(Camera), typeof(CameraAspect), typeof(CameraMovement)).transform.localPosition = new Vector3(0, 1, -10);
+        Make("Main Camera", null, 0, 0, typeof(Camera), typeof(CameraAspect), typeof(CameraMovement)).transform.localPosition = new Vector3(0, 1, -10);
 
         var changer = Make("SceneManagerOD", null, 0, 0, typeof(SceneManagerOD));
         for (int i = 1; i <= 3; i++)
@@ -80,7 +80,7 @@ static class Scenes
         movement.playerSprite = Make("Sprite_Player", player, 0, 0, typeof(SpriteRenderer));
         movement.light2D = Make("Light_Player", player, 0, 0, typeof(Light2D)).GetComponent<Light2D>();
         foreach (var feedback in new[] { "Feedback_PlayerJump", "Feedback_PlayerDashLeft", "Feedback_PlayerDashRight", "Feedback_PlayerDeath" })
-            Make(feedback, player, 0, 0, typeof(MMFeedbacks));
+            Feedback(player, feedback);
         Trigger(Make("Trigger_Enemy", player, 0, 0, typeof(BoxCollider2D), typeof(EnemyCollider)), 0.8f, 0.8f);
 
         var canvas = Make("Canvas", null, 0, 0, typeof(RectTransform));
@@ -111,7 +111,7 @@ static class Scenes
             move.secondPoint = new Vector2(i, 0);
             move.timeBetweenPoints = 0.5f * i;
             move.SameYAxis = true;
-            move.JumpFeedback = Make("Feedback_TitleShake", letter, 0, 0, typeof(MMFeedbacks)).GetComponent<MMFeedbacks>();
+            move.JumpFeedback = Feedback(letter, "Feedback_TitleShake");
         }
         var swing = Make("Title_Rotate", null, 0, 6, typeof(Tween_RotateBack)).GetComponent<Tween_RotateBack>();
         swing.rotate360 = false;

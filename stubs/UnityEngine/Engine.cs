@@ -255,12 +255,13 @@ namespace UnityEngine
         // overlapping boxes where one side is a trigger.
         static void Physics(float dt)
         {
-            foreach (var rb in Live().OfType<Rigidbody2D>().Where(r => !r.isKinematic && r.gameObject.activeInHierarchy))
+            var live = Live();
+            foreach (var rb in live.OfType<Rigidbody2D>().Where(r => !r.isKinematic && r.gameObject.activeInHierarchy))
             {
                 rb.velocity.y += -9.81f * rb.gravityScale * dt;
                 rb.transform.position += (Vector3)(rb.velocity * dt);
             }
-            var boxes = Live().OfType<BoxCollider2D>().Where(b => b.enabled && b.gameObject.activeInHierarchy).ToList();
+            var boxes = live.OfType<BoxCollider2D>().Where(b => b.enabled && b.gameObject.activeInHierarchy).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
@@ -278,10 +279,10 @@ namespace UnityEngine
 
         static void Touch(Collider2D a, Collider2D b, string message)
         {
-            if (a != null && b != null)
-                SendAll(a.gameObject, message, b, c => true);
-            if (a != null && b != null)
-                SendAll(b.gameObject, message, a, c => true);
+            if (a == null || b == null)
+                return;
+            SendAll(a.gameObject, message, b, c => true);
+            SendAll(b.gameObject, message, a, c => true);
         }
     }
 
