@@ -98,13 +98,13 @@ public class MapGeneration : MMSingleton<MapGeneration>
 
         if (CurrentSection == 1)
         {
-            // Rerolls until the pick differs from the last first-area section. With only one
-            // prefab in the pool this never ends.
+            // Rerolls until the pick differs from the last first-area section, unless the pool
+            // holds only one prefab.
             while(!foundNewSection)
             {
                 int randomSection_i = Random.Range(0, FirstSection.Count);
 
-                if(FirstSection[randomSection_i] != previousSection)
+                if(FirstSection[randomSection_i] != previousSection || FirstSection.Count == 1)
                 {
                     foundNewSection = true;
                     previousSection = FirstSection[randomSection_i];

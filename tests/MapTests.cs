@@ -29,6 +29,20 @@ public class MapTests : GameTest
     }
 
     [Fact]
+    public void OneFirstAreaPrefabRepeatsInsteadOfHanging()
+    {
+        Start("GameScene");
+        Map.FirstSection.RemoveAll(s => s.name != "Section_F1");
+        var climb = System.Threading.Tasks.Task.Run(() =>
+        {
+            Run("wait 0.016");
+            Climb();
+        });
+        Assert.True(climb.Wait(5000));
+        Assert.Equal(new[] { "Section_Start(Clone)", "Section_F1(Clone)", "Section_F1(Clone)" }, Sections);
+    }
+
+    [Fact]
     public void SecondAreaSectionsComeAboveEightHundredAndThirdAboveSixteenHundred()
     {
         Start("GameScene");
