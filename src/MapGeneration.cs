@@ -15,7 +15,7 @@ public class MapGeneration : MMSingleton<MapGeneration>
     public List<GameObject> FirstSection;
     public List<GameObject> SecondSection;
     public List<GameObject> ThirdSection;
-    private int CurrentSection;
+    private int currentArea;
     public Vector2 currentPosition;
     private GameObject player;
     private float posNeeded;
@@ -24,7 +24,7 @@ public class MapGeneration : MMSingleton<MapGeneration>
     protected override void Awake()
     {
         base.Awake();
-        CurrentSection = 1;
+        currentArea = 1;
 
         // Prefabs are appended to the serialized lists, so any entries set in the inspector stay
         // in the pool too.
@@ -67,11 +67,11 @@ public class MapGeneration : MMSingleton<MapGeneration>
         {
             if (player.transform.position.y >= 1600) // Situate depending on which area
             {
-                CurrentSection = 3;
+                currentArea = 3;
             }
             else if (player.transform.position.y >= 800)
             {
-                CurrentSection = 2;
+                currentArea = 2;
             }
 
             // Thresholds step by difference.y, the same spacing used between sections, e.g. with
@@ -96,7 +96,7 @@ public class MapGeneration : MMSingleton<MapGeneration>
 
         bool foundNewSection = false;
 
-        if (CurrentSection == 1)
+        if (currentArea == 1)
         {
             // Rerolls until the pick differs from the last first-area section, unless the pool
             // holds only one prefab.
@@ -113,14 +113,14 @@ public class MapGeneration : MMSingleton<MapGeneration>
                 }
             }
         }
-        else if (CurrentSection == 2)
+        else if (currentArea == 2)
         {
             // Second and third areas do not avoid repeats.
             var i = Random.Range(0, SecondSection.Count);
             section = Instantiate(SecondSection[i], currentPosition, Quaternion.identity);
             currentSections.Add(section);
         }
-        else if (CurrentSection == 3)
+        else if (currentArea == 3)
         {
             var i = Random.Range(0, ThirdSection.Count);
             section = Instantiate(ThirdSection[i], currentPosition, Quaternion.identity);
@@ -134,13 +134,13 @@ public class MapGeneration : MMSingleton<MapGeneration>
 
         // Removal runs before currentPosition advances, and only after a section was added, so the
         // window holds at most 4 before trimming back to 3.
-        DelecteOldSection();
+        DeleteOldSection();
         currentPosition += difference;
 
     }
 
-    //delect the oldest, if there are more than 3 sections
-    void DelecteOldSection()
+    //delete the oldest, if there are more than 3 sections
+    void DeleteOldSection()
     {
         if(currentSections.Count > 3)
         {
