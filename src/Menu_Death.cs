@@ -10,31 +10,31 @@ using MoreMountains.CorgiEngine;
 /// </summary>
 public class Menu_Death :  MMSingleton<Menu_Death>, MMEventListener<CorgiEngineEvent>
 {
-    GameObject DeathPannel;
+    GameObject DeathPanel;
 
     protected override void Awake()
     {
         base.Awake();
-        DeathPannel = gameObject.transform.Find("Panel_Death").gameObject;
+        DeathPanel = gameObject.transform.Find("Panel_Death").gameObject;
         // Hide the panel and unlock its buttons so a scene never starts on a locked death screen.
-        DeathPannel.SetActive(false);
+        DeathPanel.SetActive(false);
         EnableButtons();
     }
     void EnableDeathScreen()
     {
-        DeathPannel.SetActive(true);
+        DeathPanel.SetActive(true);
     }
 
     public void DisableDeathScreen()
     {
-        DeathPannel.SetActive(false);
+        DeathPanel.SetActive(false);
     }
 
     public void DisableButtons()
     {
         // Only the direct children of the panel's first child are scanned, so deeper buttons are
         // not touched.
-        foreach (Transform child in DeathPannel.transform.GetChild(0).transform)
+        foreach (Transform child in DeathPanel.transform.GetChild(0).transform)
         {
             if (child.GetComponent<Button>() != null)
             {
@@ -45,7 +45,7 @@ public class Menu_Death :  MMSingleton<Menu_Death>, MMEventListener<CorgiEngineE
 
     public void EnableButtons()
     {
-        foreach (Transform child in DeathPannel.transform.GetChild(0).transform)
+        foreach (Transform child in DeathPanel.transform.GetChild(0).transform)
         {
             if (child.GetComponent<Button>() != null)
             {
@@ -83,7 +83,7 @@ public class Menu_Death :  MMSingleton<Menu_Death>, MMEventListener<CorgiEngineE
     /// </summary>
     private void OnLevelWasLoaded(int level)
     {
-        DeathPannel.SetActive(false);
+        DeathPanel.SetActive(false);
         EnableButtons();
     }
 }

@@ -4,15 +4,15 @@ using MoreMountains.Tools;
 
 public class Menu_Score : MonoBehaviour
 {
-    GameObject heightPannel;
+    GameObject heightPanel;
     TextMeshProUGUI tmpText;
     public int height;
     GameObject player;
 
     void Awake()
     {
-        heightPannel = gameObject.transform.Find("Panel_Height").gameObject;
-        tmpText = heightPannel.GetComponentInChildren<TextMeshProUGUI>();
+        heightPanel = gameObject.transform.Find("Panel_Height").gameObject;
+        tmpText = heightPanel.GetComponentInChildren<TextMeshProUGUI>();
         // The player is looked up once here, so a PlayerMovement singleton must already exist.
         player = MMSingleton<PlayerMovement>.Instance.gameObject;
         tmpText.text = "0";
@@ -37,10 +37,10 @@ public class Menu_Score : MonoBehaviour
     {
         if (UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainMenu")
         {
-            heightPannel.SetActive(false);
+            heightPanel.SetActive(false);
         } else
         {
-            heightPannel.SetActive(true);
+            heightPanel.SetActive(true);
             // Each non-menu level restarts the record from 0.
             height = 0;
         }
