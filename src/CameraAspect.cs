@@ -9,7 +9,7 @@ public class CameraAspect : MMPersistentSingleton<CameraAspect>
 
         // Screen aspect divided by the 9:16 target, so 1.0 means an exact fit. Example: 1080x1920
         // gives 1.0, while 1920x1080 gives about 3.16.
-        float currentRatio = (float)Screen.width / (float)Screen.height / targetRatio;
+        float currentRatio = (float)Screen.width / Screen.height / targetRatio;
 
         Camera mainCamera = GetComponent<Camera>();
 

@@ -12,8 +12,7 @@ public class CameraMovement : MMSingleton<CameraMovement>
     {
         // Recorded before repositioning. GameManager.Respawn puts the camera back here.
         startLocation = transform.position;
-        Scene currScene = SceneManager.GetActiveScene();
-        if (currScene.name == "GameScene")
+        if (SceneManager.GetActiveScene().name == "GameScene")
         {
             _player = MMSingleton<PlayerMovement>.Instance.gameObject;
             transform.position = new Vector3(0, _player.transform.position.y + offset, -10);
@@ -22,9 +21,8 @@ public class CameraMovement : MMSingleton<CameraMovement>
 
     void Update()
     {
-        Scene currentScene = SceneManager.GetActiveScene();
         // _player is only assigned in GameScene, so the menu skips following.
-        if (currentScene.name == "MainMenu")
+        if (SceneManager.GetActiveScene().name == "MainMenu")
         {
             return;
         }
@@ -44,8 +42,7 @@ public class CameraMovement : MMSingleton<CameraMovement>
 
     void OnLevelWasLoaded(int level) 
     {
-        Scene currScene = SceneManager.GetActiveScene();
-        if (currScene.name == "GameScene")
+        if (SceneManager.GetActiveScene().name == "GameScene")
         {
             _player = MMSingleton<PlayerMovement>.Instance.gameObject;
             transform.position = new Vector3(0, _player.transform.position.y + offset, -10);
