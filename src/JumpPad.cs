@@ -53,7 +53,7 @@ public class JumpPad : MonoBehaviour
         // Cleared before anything else so repeated stay callbacks in the same cooldown are
         // ignored.
         canBeTriggered = false;                 // Set it to false, so after 1 contact, it can't be triggered again
-        var play = player.GetComponent<PlayerMovement>();
+        var playerMovement = player.GetComponent<PlayerMovement>();
 
         DeactivateJumpPadSprite();
         StartCoroutine(Cooldown());
@@ -63,9 +63,9 @@ public class JumpPad : MonoBehaviour
         player.transform.position = transform.position;           // Teleport the player
         // Any other JumpPadType teleports the player but applies no force.
         if (jumpType == JumpPadType.small)
-            play.AddForce(32.0f);
+            playerMovement.AddForce(32.0f);
         else if (jumpType == JumpPadType.super)
-            play.AddForce(38.0f);
+            playerMovement.AddForce(38.0f);
     }
 
     // Cooldown of an active block after 1-hit from player
